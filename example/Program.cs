@@ -1,4 +1,4 @@
-// The start: does Unity's part, building both scenes and running the clock (see README).
+// Does Unity's part: builds both scenes and runs the clock (see README).
 using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
